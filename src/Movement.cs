@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker base class: Spawner and FlyingObject find and toggle movement through this type.
+/// </summary>
+public class Movement : MonoBehaviour
+{
+}
