@@ -35,8 +35,8 @@ public class MovableBlockController : MonoBehaviour
     }
 
     void Update(){
-        // No input is taken while the block slides.
-        if(isMoving) return;
+        // No input is taken while the block slides or once it has moved.
+        if(isMoving || moved) return;
         if(isTouching){
             updateDirections();
             if((movableBlockNumber == 0 && ((movingLeft || movingRight))) || ((movableBlockNumber == 1) && (movingUp || movingDown)))
