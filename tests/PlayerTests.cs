@@ -51,7 +51,10 @@ public class PlayerTests
         Assert.Equal(0, output.Count("play low"));
 
         Host.Set(player.GetComponent<HasHealthRework>(), "health", 4);
-        Host.Frame(60);
+        Scene.Until(() => output.Count("play low") == 1, 30);
+        Host.Frame(29);
+        Assert.Equal(1, output.Count("play low"));
+        Host.Frame();
         Assert.Equal(2, output.Count("play low"));
     }
 
