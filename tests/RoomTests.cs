@@ -134,7 +134,6 @@ public class RoomTests
     {
         Scene.New();
         GameObject player = Scene.Player(0, 0);
-        player.Add<SpriteRenderer>();
         var movement = player.GetComponent<ArrowKeyMovement>();
         var black = Scene.Make("Black", 0, 0).Add<SpriteRenderer>();
         Scene.Make("Control", 0, 0).Add<GameControl>(("blackScreen", black));
