@@ -96,7 +96,6 @@ namespace UnityEngine
 
         public static Color white => new Color(1, 1, 1, 1);
         public static Color red => new Color(1, 0, 0, 1);
-        public static Color black => new Color(0, 0, 0, 1);
         public static Color clear => new Color(0, 0, 0, 0);
     }
 
@@ -114,7 +113,6 @@ namespace UnityEngine
         /// <summary>Max excluded.</summary>
         public static int Range(int min, int max) => generator.Next(min, max);
 
-        /// <summary>Both ends included.</summary>
         public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
     }
 }

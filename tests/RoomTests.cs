@@ -58,6 +58,17 @@ public class RoomTests
         }
     }
 
+    /// <summary>Block 0, solid, inside a slightly larger trigger, and the GameControl it opens.</summary>
+    static GameObject BlockZero()
+    {
+        GameObject block = Scene.Make("Block", 0, 0);
+        Scene.Make("Control", 0, 0).Add<GameControl>();
+        block.Add<Collider>();
+        block.Add<Collider>(("isTrigger", true), ("size", new Vector3(1.5f, 1.5f, 1)));
+        block.Add<MovableBlockController>(("movableBlockNumber", 0));
+        return block;
+    }
+
     [Fact]
     public void PushingBlockZeroAlongItsAxisMovesItAndOpensTheOldMansRoom()
     {
@@ -65,11 +76,7 @@ public class RoomTests
         Scene.Player(-1, 0);
         GameObject door = Scene.Make("ClosedDoor", 5, 0);
         Scene.Make("Door", 5, 0).Add<OldManRoomDoor>(("roomDoorClosed", door));
-        GameObject block = Scene.Make("Block", 0, 0);
-        Scene.Make("Control", 0, 0).Add<GameControl>();
-        block.Add<Collider>();
-        block.Add<Collider>(("isTrigger", true), ("size", new Vector3(1.5f, 1.5f, 1)));
-        block.Add<MovableBlockController>(("movableBlockNumber", 0));
+        GameObject block = BlockZero();
 
         Scene.Hold(KeyCode.RightArrow, 55);
         Assert.Equal(0f, block.transform.position.x);
@@ -84,11 +91,7 @@ public class RoomTests
     {
         Scene.New();
         Scene.Player(0, -1);
-        GameObject block = Scene.Make("Block", 0, 0);
-        Scene.Make("Control", 0, 0).Add<GameControl>();
-        block.Add<Collider>();
-        block.Add<Collider>(("isTrigger", true), ("size", new Vector3(1.5f, 1.5f, 1)));
-        block.Add<MovableBlockController>(("movableBlockNumber", 0));
+        GameObject block = BlockZero();
         Scene.Hold(KeyCode.UpArrow, 120);
         Assert.Equal(Vector3.zero, block.transform.position);
     }
