@@ -43,7 +43,7 @@ public class BombExplodeController : MonoBehaviour
                     hasHealth.AlterHealth(changeAmount);
                     // if the gameObject has a Rigidbody
                     // (this can be moved inside AlterHealth if you want, but I'd prefer separation of powers)
-                    if (collision.GetComponent<Rigidbody>() && knockbackPower > 0 && !knockingBack)
+                    if (collision.GetComponent<Rigidbody>() && knockbackPower > 0)
                     {
                         StartCoroutine(Knockback(direction, collision));
                     }

@@ -90,7 +90,7 @@ public class RoomTransition2 : MonoBehaviour
             arrowKeyMovement.playerCanControl = true;
 
             Torch torch = arrowKeyMovement.GetComponentInChildren<Torch>();
-            // Resume refuels, so the torch returns at full size after each transition.
+            // Resume refuels a burning torch, so it returns at full size after each transition.
             if(torch){torch.Resume();}
         }
         Debug.Log("here");

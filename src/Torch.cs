@@ -82,6 +82,8 @@ public class Torch : Weapon
     }
 
     private void ReFuel(){
+        // A torch without burnout keeps its light as it is.
+        if(visibilityLossRate == 0) return;
         illumination.transform.localScale = new Vector3(originalMaskSize, originalMaskSize * 2, 0);
         burnout = StartCoroutine(ShrinkMask());
     }

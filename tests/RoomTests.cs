@@ -4,15 +4,19 @@ using Xunit;
 
 public class RoomTests
 {
-    [Fact]
-    public void ARoomTransitionScrollsTheCameraAndWalksThePlayerWithTheTorchPaused()
+    /// <summary>A burning torch comes back refuelled, one with no loss rate as it was.</summary>
+    [Theory]
+    [InlineData(0.2f)]
+    [InlineData(0f)]
+    public void ARoomTransitionScrollsTheCameraAndWalksThePlayerWithTheTorchPaused(float visibilityLossRate)
     {
         Scene.New();
         GameObject player = Scene.Player(7, 0);
         var movement = player.GetComponent<ArrowKeyMovement>();
         GameObject torch = Scene.Make("Torch", 7, 0, parent: player);
-        torch.Add<Torch>();
+        torch.Add<Torch>(("visibilityLossRate", visibilityLossRate));
         var mask = Scene.Make("Mask", 7, 0, parent: torch).Add<SpriteMask>();
+        mask.transform.localScale = new Vector3(3, 6, 0);
         var fire = Scene.Make("Fire", 7, 0, parent: torch).Add<ParticleSystem>();
         Scene.Trigger("Door", 7.5f, 0).Add<RoomTransition2>(("transitionDirection", "right"));
         Host.Frame();
@@ -26,6 +30,7 @@ public class RoomTests
         Assert.Equal(new Vector3(9.5f, 0, 0), player.transform.position);
         Assert.True(mask.enabled);
         Assert.True(fire.isPlaying);
+        Assert.Equal(new Vector3(3, 6, 0), mask.transform.localScale);
     }
 
     [Fact]

@@ -32,6 +32,10 @@ public class WeaponTests
         GameObject player = Bomber(2);
         GameObject near = Scene.Make("Near", 1.5f, 0, "enemy");
         near.Add<HasHealthRework>();
+        near.Add<Rigidbody>();
+        GameObject other = Scene.Make("Other", -1.5f, 0, "enemy");
+        other.Add<HasHealthRework>();
+        other.Add<Rigidbody>();
         GameObject far = Scene.Make("Far", 0, 2, "enemy");
         far.Add<HasHealthRework>();
         var output = Scene.Listen();
@@ -52,6 +56,9 @@ public class WeaponTests
         Assert.Equal(bomb.transform, GameObject.FindGameObjectWithTag("dust").transform.parent);
         Host.Frame(61);
         Assert.True(bomb == null);
+        // every enemy in the blast is pushed away, 4 units/s for 0.3 s
+        Assert.Equal(2.7f, near.transform.position.x, 1);
+        Assert.Equal(-2.7f, other.transform.position.x, 1);
     }
 
     [Fact]
