@@ -12,7 +12,7 @@ public class LowHealthSound : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        hasHealth = GetComponent(typeof(HasHealthRework)) as HasHealthRework;
+        hasHealth = GetComponent<HasHealthRework>();
     }
 
     // Update is called once per frame

@@ -139,7 +139,6 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) => gameObject.tag == tag;
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponentInParent<T>() where T : Component => gameObject.GetComponentInParent<T>();
         public T GetComponentInChildren<T>() where T : Component => gameObject.GetComponentsInChildren<T>().FirstOrDefault();
         public T[] GetComponentsInChildren<T>() where T : Component => gameObject.GetComponentsInChildren<T>();
