@@ -10,6 +10,6 @@ public class DropExtraHeart : MonoBehaviour
     public void dropExtraHeart()
     {
         // the animation script will autmoatically destroy the extraHeart game obj when 5 secs pass
-        GameObject drop = Instantiate(extraHeart, transform.position, Quaternion.identity);
+        Instantiate(extraHeart, transform.position, Quaternion.identity);
     }
 }
