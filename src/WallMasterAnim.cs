@@ -6,7 +6,7 @@ using UnityEngine;
 public class WallMasterAnim : MonoBehaviour
 {
     public Sprite[] my_sprite;
-    private string horizontalDirecion;
+    private string horizontalDirection;
     private string verticalDirection;
 
     private WallMasterController controller;
@@ -46,11 +46,11 @@ public class WallMasterAnim : MonoBehaviour
         {
             if (selfDirection == "left")
             {
-                horizontalDirecion = "right";
+                horizontalDirection = "right";
             }
             else
             {
-                horizontalDirecion = "left";
+                horizontalDirection = "left";
             }
 
             // 38 and 72 split the room; the hand faces toward its middle.
@@ -76,17 +76,17 @@ public class WallMasterAnim : MonoBehaviour
 
             if (transform.position.x < 72)
             {
-                horizontalDirecion = "right";
+                horizontalDirection = "right";
             }
             else 
             {
-                horizontalDirecion = "left";
+                horizontalDirection = "left";
             }
         }
     }
     void SetSprite()
     {
-        if (horizontalDirecion == "left") 
+        if (horizontalDirection == "left") 
         {
             if(verticalDirection == "up"){
                 spriteRenderer.flipX = true;
