@@ -57,7 +57,7 @@ public class BombExplodeController : MonoBehaviour
         Destroy(gameObject);
     }
 
-    private System.Collections.IEnumerator Knockback(Vector3 direction, GameObject toKnock)
+    private IEnumerator Knockback(Vector3 direction, GameObject toKnock)
     {
         knockingBack = true;
         // The boss is damaged but never pushed.
